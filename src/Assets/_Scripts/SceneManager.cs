@@ -42,7 +42,7 @@ public class SceneManager : MonoBehaviour
         {
             for(int j=0; j<gridCols; j++)
             {
-                MemoryCard _card = Instantiate(card) as MemoryCard;
+                MemoryCard _card = Instantiate(card);
                 _card.GetComponent<MemoryCard>().InitCardImage(numbers[i*gridCols + j], images[numbers[i*gridCols + j]]);
                 _card.GetComponent<MemoryCard>().Unreveal();
                 float posx = offsetX * j + originalX;
